@@ -1,0 +1,133 @@
+using UnityEngine;
+using System.Collections;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+public class AdsController_Script : MonoBehaviour
+{
+	private InterstitialAd insterstitial;
+
+	public static AdsController_Script instance;
+
+	private string insterstitialId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
+
+	private string playerPrefsHasSound = "prefsHasSound";
+
+	private void Awake ()
+	{
+		CreateInstance();
+	}
+
+	private void CreateInstance()
+	{
+		// The first instance to wake survives scene loads; any later copy destroys itself so only
+		// one set of ad event handlers is registered.
+		if(instance != null)
+		{
+			Destroy(gameObject);
+		}
+		else
+		{
+			instance = this;
+
+			DontDestroyOnLoad(gameObject);
+		}
+	}
+
+	private void Start()
+	{
+		CreateAndLoadInterstitial();
+
+		ChartboostSDK.Chartboost.didCompleteRewardedVideo += VideoAdsCompleted;
+
+		ChartboostSDK.Chartboost.didFailToLoadRewardedVideo += FailedToLoadVideoAds;
+	}
+
+	private void CreateAndLoadInterstitial()
+	{
+		insterstitial = new InterstitialAd(insterstitialId);
+		AdRequest request = new AdRequest.Builder().Build();
+		insterstitial.LoadAd(request);
+	}
+
+	public void ShowInterstitialAdTrigger()
+	{
+		StartCoroutine(ShowInterstitialAd());
+	}
+
+	private IEnumerator ShowInterstitialAd()
+	{
+		// Short delay before showing, so the call can come from a button or scene change without
+		// showing at once.
+		yield return new WaitForSeconds(0.5f);
+		if(insterstitial.IsLoaded())
+		{
+			insterstitial.Show();
+		}
+		else
+		{
+			// A fresh load is not ready immediately, so the check below usually fails and the ad
+			// shows on a later call instead.
+			AdRequest request = new AdRequest.Builder().Build();
+			insterstitial.LoadAd(request);
+
+			if(insterstitial.IsLoaded())
+			{
+				insterstitial.Show();
+			}
+		}
+	}
+
+	public void LoadVideoAds()
+	{
+		ShopController_Script.instance.ShowLoadingPanel();
+		// Mutes all audio while the video plays; volume is restored from the saved preference when
+		// the video completes or fails.
+		AudioListener.volume = 0;
+		ChartboostSDK.Chartboost.showRewardedVideo(ChartboostSDK.CBLocation.Default);
+	}
+
+	public void VideoAdsCompleted(ChartboostSDK.CBLocation location, int reward)
+	{
+		ShopController_Script.instance.HideLoadingPanel();
+
+		CheckMusicOnOff();
+
+		ShopController_Script.instance.AddBrains();
+		ShopController_Script.instance.ShowNotification( "You have earned 100 brains!" );
+	}
+
+	private void FailedToLoadVideoAds(ChartboostSDK.CBLocation arg1, ChartboostSDK.CBImpressionError arg2)
+	{
+		ShopController_Script.instance.HideLoadingPanel();
+
+		CheckMusicOnOff();
+
+		// Turns the error enum into its name so network failures get their own message.
+		string strTemp = arg2 + string.Empty;
+
+		if(strTemp == "InternetUnavailable" || strTemp == "NetworkFailure")
+		{
+			ShopController_Script.instance.ShowNotification( "Please check your internet connection." );
+		}
+		else
+		{
+			ShopController_Script.instance.ShowNotification( "No ads available as oF the moment" );
+		}
+	}
+
+	private void CheckMusicOnOff()
+	{
+		string strTemp = PlayerPrefs.GetString (playerPrefsHasSound);
+
+		// A missing preference counts as sound on, so new players hear audio.
+		if(strTemp == string.Empty || strTemp == "Y")
+		{
+			AudioListener.volume = 1;
+		}
+		else
+		{
+			AudioListener.volume = 0;
+		}
+	}
+}

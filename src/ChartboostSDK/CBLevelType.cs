@@ -1,0 +1,13 @@
+namespace ChartboostSDK {
+	/// <summary>
+	/// Level kinds reported to Chartboost; the numbers are explicit and must stay as they are.
+	/// </summary>
+	public enum CBLevelType
+	{
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3,
+		OTHER_SEQUENTIAL = 4,
+		OTHER_NONSEQUENTIAL = 5
+	}
+}
