@@ -238,7 +238,7 @@ public class MainMenuController_Script : MonoBehaviour
 	public void ShowLeaderboards()
 	{
 		// Logs in first, then shows the leaderboards once the data is updated.
-		LeaderboardsControllerScript.instance.LogInAndUpdateLeaderboardsData(isNeedShowLeaderboards: true);
+		LeaderboardsControllerScript.instance.LogInAndUpdateLeaderboardsData(shouldShowUI: true);
 	}
 
 	public void FacebookInvite()
