@@ -24,9 +24,10 @@ namespace UnityEngine
 		internal static double clock;
 		internal static int frameCount;
 
+		/// <summary>Active objects, the loaded scene's first, then those kept across loads (as Unity lists them).</summary>
 		public static IEnumerable<GameObject> Active()
 		{
-			return Hierarchy(roots.ToList()).Where(go => go.activeInHierarchy);
+			return Hierarchy(roots.OrderBy(kept.Contains).ToList()).Where(go => go.activeInHierarchy);
 		}
 
 		private static IEnumerable<GameObject> Hierarchy(IEnumerable<GameObject> tops)
