@@ -1,8 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -17,6 +20,13 @@ public abstract class GameTest : IDisposable
 	/// <summary>Saved preferences are given as "key value".</summary>
 	protected void Start(params string[] savedPrefs)
 	{
+		File.WriteAllLines(prefsFile, Array.ConvertAll(savedPrefs, p => p.Replace(' ', '\t')));
+		Restart();
+	}
+
+	/// <summary>A new run of the program on the same saved preferences.</summary>
+	protected void Restart()
+	{
 		// The scripts' and services' statics cleared, as in a new process; the player's start resets the engine.
 		foreach(Type type in typeof(Player).Assembly.GetTypes())
 		{
@@ -28,9 +38,17 @@ public abstract class GameTest : IDisposable
 				}
 			}
 		}
-		File.WriteAllLines(prefsFile, Array.ConvertAll(savedPrefs, p => p.Replace(' ', '\t')));
+		// Spawn times, places and kinds the same on every run of the tests.
+		typeof(UnityEngine.Random).GetField("generator", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new System.Random(7));
 		Console.SetOut(new StringWriter(output));
 		Host.Start(prefsFile);
+	}
+
+	/// <summary>From the main menu through the how-to-play screen into the level.</summary>
+	protected void StartLevel(params string[] savedPrefs)
+	{
+		Start(savedPrefs);
+		Do("click Btn_MainMenuPlay", "click Btn_StartGame");
 	}
 
 	/// <summary>Runs typed commands; returns what they printed.</summary>
@@ -44,12 +62,59 @@ public abstract class GameTest : IDisposable
 		return output.ToString(from, output.Length - from);
 	}
 
+	/// <summary>Active zombies and bosses not yet killed (their blood effect, child 0, still hidden).</summary>
+	protected static GameObject[] Living()
+	{
+		return GameObject.FindGameObjectsWithTag("Zombie").Concat(GameObject.FindGameObjectsWithTag("Zombie_Boss"))
+			.Where(z => !z.transform.GetChild(0).gameObject.activeSelf).ToArray();
+	}
+
+	protected string Tap(GameObject target)
+	{
+		return Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", target.transform.position.x, target.transform.position.y));
+	}
+
+	/// <summary>Plays for the given time, tapping every living zombie each 0.2 s; stops early when the condition holds.</summary>
+	protected string Defend(float seconds, Func<bool> until = null)
+	{
+		int from = output.Length;
+		for(float t = 0; t < seconds && (until == null || !until()); t += 0.2f)
+		{
+			Do("wait 0.2");
+			foreach(GameObject zombie in Living())
+			{
+				Tap(zombie);
+			}
+		}
+		return output.ToString(from, output.Length - from);
+	}
+
 	protected static T Find<T>(string name)
 	{
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
-	protected string Saved(string key)
+	protected static string Text(string name)
+	{
+		return Find<Text>(name).text;
+	}
+
+	protected static int Score()
+	{
+		return int.Parse(Text("Text_Score").Substring("Score: ".Length));
+	}
+
+	protected static int Brains()
+	{
+		return int.Parse(Text("Text_Brains").Substring("x ".Length));
+	}
+
+	protected static bool Shown(string name)
+	{
+		return GameObject.Find(name) != null;
+	}
+
+	protected static string Saved(string key)
 	{
 		return PlayerPrefs.GetString(key);
 	}
