@@ -78,9 +78,13 @@ public abstract class GameTest : IDisposable
 	protected string Defend(float seconds, Func<bool> until = null)
 	{
 		int from = output.Length;
-		for(float t = 0; t < seconds && (until == null || !until()); t += 0.2f)
+		for(float t = 0; t < seconds; t += 0.2f)
 		{
 			Do("wait 0.2");
+			if(until != null && until())
+			{
+				break;
+			}
 			foreach(GameObject zombie in Living())
 			{
 				Tap(zombie);
