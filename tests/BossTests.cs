@@ -57,14 +57,9 @@ public class BossTests : GameTest
 		FifteenKills("prefsBombDamage 4");
 		Do("click Btn_Bomb");
 		Assert.Equal(0.6f, Boss().transform.GetChild(2).localScale.x, 4);
-		while(!Shown("Panel_GameOver"))
-		{
-			Do("wait 0.2");
-			foreach(GameObject zombie in Living().Where(z => z.tag == "Zombie"))
-			{
-				Tap(zombie);
-			}
-		}
+		// Only the other zombies are tapped.
+		Defend(20, () => Shown("Panel_GameOver"), "Zombie");
+		Assert.True(Shown("Panel_GameOver"));
 		Assert.Equal("1/1", Text("HpAmt"));
 		Assert.Null(Boss());
 	}

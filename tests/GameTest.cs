@@ -74,8 +74,20 @@ public abstract class GameTest : IDisposable
 		return Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", target.transform.position.x, target.transform.position.y));
 	}
 
-	/// <summary>Plays for the given time, tapping every living zombie each 0.2 s; stops early when the condition holds.</summary>
-	protected string Defend(float seconds, Func<bool> until = null)
+	/// <summary>Runs frame by frame until the condition holds (20 s at most); returns what the last frame printed.</summary>
+	protected string Until(Func<bool> condition)
+	{
+		string printed = "";
+		for(int frame = 0; frame < 600 && !condition(); frame++)
+		{
+			printed = Do("wait 0.03");
+		}
+		Assert.True(condition());
+		return printed;
+	}
+
+	/// <summary>Plays for the given time, tapping every living zombie (or those of one tag) each 0.2 s; stops early when the condition holds.</summary>
+	protected string Defend(float seconds, Func<bool> until = null, string tag = null)
 	{
 		int from = output.Length;
 		for(float t = 0; t < seconds; t += 0.2f)
@@ -85,7 +97,7 @@ public abstract class GameTest : IDisposable
 			{
 				break;
 			}
-			foreach(GameObject zombie in Living())
+			foreach(GameObject zombie in Living().Where(z => tag == null || z.tag == tag))
 			{
 				Tap(zombie);
 			}

@@ -36,11 +36,7 @@ public class LevelTests : GameTest
 		StartLevel("prefsMaxHp 2", "prefsBestScore 3", "prefsBrains 7");
 		Do("wait 1.5");
 		Tap(Living().Single());
-		string printed = "";
-		while(Text("HpAmt") == "2/2")
-		{
-			printed = Do("wait 0.03");
-		}
+		string printed = Until(() => Text("HpAmt") != "2/2");
 		Assert.Equal("1/2", Text("HpAmt"));
 		Assert.Equal(1, Find<UnityEngine.UI.Slider>("Player_HpBar").value);
 		Assert.Contains("vibrate", printed);
@@ -48,10 +44,7 @@ public class LevelTests : GameTest
 		Do("wait 0.1");
 		Assert.Equal(new Color(1, 1, 1), Find<SpriteRenderer>("Brain").color);
 
-		while(Text("HpAmt") == "1/2")
-		{
-			Do("wait 0.03");
-		}
+		Until(() => Text("HpAmt") != "1/2");
 		Assert.Equal("0/2", Text("HpAmt"));
 		// Humans reaching the brain meanwhile may have added to the kill's 5.
 		Assert.Equal(Score().ToString(), Saved("prefsBestScore"));

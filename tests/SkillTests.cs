@@ -58,10 +58,7 @@ public class SkillTests : GameTest
 		Assert.Equal("300/300", Text("EnergyAmt"));
 		Assert.Contains("sound: SkillFail", Do("click Btn_Heal"));
 		Assert.Equal("300/300", Text("EnergyAmt"));
-		while(Text("HpAmt") == "3/3")
-		{
-			Do("wait 0.1");
-		}
+		Until(() => Text("HpAmt") != "3/3");
 		Assert.Equal("2/3", Text("HpAmt"));
 		string energy = Text("EnergyAmt");
 		Assert.Contains("sound: Heal", Do("click Btn_Heal"));

@@ -23,7 +23,6 @@ namespace ChartboostSDK
 
 	public enum CBImpressionError
 	{
-		Internal,
 		InternetUnavailable,
 		NetworkFailure
 	}

@@ -202,6 +202,10 @@ namespace UnityEngine
 			List<MonoBehaviour> behaviours = Active().SelectMany(Behaviours).Where(mb => mb.enabled && mb.awoken).ToList();
 			foreach(MonoBehaviour mb in behaviours.Where(mb => !mb.started))
 			{
+				if(!mb.gameObject.activeInHierarchy || mb.gameObject.destroyed)
+				{
+					continue;
+				}
 				mb.started = true;
 				mb.Send("Start");
 			}
