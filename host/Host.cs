@@ -77,14 +77,9 @@ public static class Host
 	/// <summary>The screen: each active object with what it shows.</summary>
 	private static void Show()
 	{
-		Console.WriteLine("scene " + Application.loadedLevelName);
+		Console.WriteLine("scene " + Application.loadedLevelName + ", volume " + AudioListener.volume);
 		foreach(GameObject go in Player.Active())
 		{
-			AudioSource audio = go.GetComponent<AudioSource>();
-			if(audio != null && !audio.isPlaying)
-			{
-				continue;
-			}
 			string line = go.name;
 			for(Transform t = go.transform.parent; t != null; t = t.parent)
 			{
@@ -93,11 +88,12 @@ public static class Host
 			Text text = go.GetComponent<Text>();
 			Slider slider = go.GetComponent<Slider>();
 			Animator animator = go.GetComponent<Animator>();
+			AudioSource audio = go.GetComponent<AudioSource>();
 			Vector3 position = go.transform.position;
 			if(text != null) line += " \"" + text.text + "\"";
 			if(slider != null) line += " slider " + slider.value + "/" + slider.maxValue;
 			if(animator != null && animator.state != null) line += " [" + animator.state + "]";
-			if(audio != null) line += " playing";
+			if(audio != null && audio.isPlaying) line += " playing";
 			if(position.x != 0 || position.y != 0) line += " at " + position;
 			if(go.transform.localScale.x != 1) line += " scale " + go.transform.localScale.x.ToString(CultureInfo.InvariantCulture);
 			Console.WriteLine(line);
