@@ -55,9 +55,8 @@ public static class Host
 				}
 				Player.Frame();
 				break;
-			case "wait":
-				int frames = (int)Math.Round(float.Parse(name, CultureInfo.InvariantCulture) / Player.frameTime);
-				for(int i = 0; i < frames && !quit; i++)
+			case "wait" when float.TryParse(name, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+				for(int i = 0; i < Math.Round(seconds / Player.frameTime) && !quit; i++)
 				{
 					Player.Frame();
 				}
