@@ -12,7 +12,10 @@ public class AudioController_Script : MonoBehaviour
 	private void Awake ()
 	{
 		CreateInstance();
-		PlayStartingMusic();
+		if(instance == this)
+		{
+			PlayStartingMusic();
+		}
 	}
 
 	private void CreateInstance()
@@ -68,8 +71,7 @@ public class AudioController_Script : MonoBehaviour
 
 	private void PlayStartingMusic()
 	{
-		// Runs in Awake, so a duplicate controller also plays this music briefly before it is
-		// destroyed.
+		// Runs in Awake for the kept controller only, so a duplicate leaves the current track playing.
 		instance.StopAllSounds();
 		instance.PlaySound("MainMenuBgMusic");
 	}

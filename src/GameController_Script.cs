@@ -310,6 +310,10 @@ public class GameController_Script: MonoBehaviour
 		if(energy < maxEnergy)
 		{
 			energy = energy + energyRegenPerSeconds;
+			if(energy > maxEnergy)
+			{
+				energy = maxEnergy;
+			}
 			UpdateEnergySlider();
 		}
 		// Restarts itself each second for the life of the scene.
@@ -529,7 +533,11 @@ public class GameController_Script: MonoBehaviour
 			zombieBossScript.RemoveFreezeEffect();
 		}
 		btn_freezeSkill.enabled = true;
-		StartSpawningEnemiesAndHumans();
+		// A run that ended during the freeze stays without spawning.
+		if(!isGameOver)
+		{
+			StartSpawningEnemiesAndHumans();
+		}
 	}
 
 	public void StopAllHumans()

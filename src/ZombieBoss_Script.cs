@@ -192,6 +192,7 @@ public class ZombieBoss_Script : MonoBehaviour {
 	{
 		mySpriteRenderer.color = new Color(1f,0f,0f);
 		yield return new WaitForSeconds(0.05f);
-		mySpriteRenderer.color = new Color(1f,1f,1f);
+		// Keeps the alpha, so a boss killed during the flash stays transparent.
+		mySpriteRenderer.color = new Color(1f,1f,1f,mySpriteRenderer.color.a);
 	}
 }

@@ -40,6 +40,8 @@ public class BossTests : GameTest
 		Assert.Equal(score, Score());
 		Assert.Contains("sound: ZombieKilled", Tap(boss));
 		Do("wait 0.1");
+		// The ninth tap's red flash, ending after the kill, leaves the boss transparent.
+		Assert.Equal(0, boss.GetComponent<SpriteRenderer>().color.a);
 		Assert.Equal(score + 10, Score());
 		Assert.Equal(brains + 10, Brains());
 		Assert.False(greenBar.gameObject.activeSelf);

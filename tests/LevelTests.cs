@@ -68,12 +68,17 @@ public class LevelTests : GameTest
 		StartLevel();
 		Defend(12, () => GameObject.FindGameObjectsWithTag("Human").Length > 0);
 		GameObject human = GameObject.FindGameObjectsWithTag("Human").Single();
+		Do("click Btn_Freeze");
 		Assert.Contains("vibrate", Tap(human));
 		Assert.Equal(human.transform.position, GameObject.Find("HumanDialog").transform.position);
 		Vector3 standing = human.transform.position;
 		Assert.Contains("sound: GameOver", Do("wait 1.5"));
 		Assert.True(Shown("Panel_GameOver"));
 		Assert.Equal(standing, human.transform.position);
+		// The freeze ending behind the panel does not start spawning again.
+		int zombies = Living().Length;
+		Do("wait 3");
+		Assert.Equal(zombies, Living().Length);
 	}
 
 	[Fact]

@@ -28,8 +28,10 @@ public class ShopTests : GameTest
 		Assert.Equal("lv 1", Text("Text_HealSkillLevel"));
 		Assert.Equal("x 1500", Text("Text_BrainsCount"));
 
-		Do("click Btn_MainMenu");
+		// The menu's music plays on from where it was.
+		Assert.DoesNotContain("sound: MainMenuBgMusic", Do("click Btn_MainMenu"));
 		Assert.Equal("MainMenu_Scene", Application.loadedLevelName);
+		Assert.True(Find<AudioSource>("MainMenuBgMusic").isPlaying);
 	}
 
 	[Theory]

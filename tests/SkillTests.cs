@@ -64,5 +64,8 @@ public class SkillTests : GameTest
 		Assert.Contains("sound: Heal", Do("click Btn_Heal"));
 		Assert.Equal("3/3", Text("HpAmt"));
 		Assert.Equal(int.Parse(energy.Split('/')[0]) - 250 + "/300", Text("EnergyAmt"));
+		// Regen stops at the maximum.
+		Do("wait 3");
+		Assert.Equal("300/300", Text("EnergyAmt"));
 	}
 }
