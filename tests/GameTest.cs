@@ -69,6 +69,12 @@ public abstract class GameTest : IDisposable
 			.Where(z => !z.transform.GetChild(0).gameObject.activeSelf).ToArray();
 	}
 
+	/// <summary>Where the living zombies stand.</summary>
+	protected static Vector3[] Standing()
+	{
+		return Living().Select(z => z.transform.position).ToArray();
+	}
+
 	protected string Tap(GameObject target)
 	{
 		return Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", target.transform.position.x, target.transform.position.y));

@@ -50,7 +50,7 @@ public class LevelTests : GameTest
 		Assert.Equal(Score().ToString(), Saved("prefsBestScore"));
 		Assert.Equal("7", Saved("prefsBrains"));
 		Assert.False(Shown("Panel_GameOver"));
-		Vector3[] standing = Living().Select(z => z.transform.position).ToArray();
+		Vector3[] standing = Standing();
 
 		printed = Do("wait 1.5");
 		Assert.Contains("sound: GameOver", printed);
@@ -58,7 +58,7 @@ public class LevelTests : GameTest
 		Assert.True(Shown("Panel_GameOver"));
 		Assert.Equal("Score: " + Score(), Text("Text_GameOverScore"));
 		Do("wait 3");
-		Assert.Equal(standing, Living().Select(z => z.transform.position).ToArray());
+		Assert.Equal(standing, Standing());
 		Assert.DoesNotContain("ZombieKilled", Tap(Living().First()));
 	}
 
@@ -90,9 +90,9 @@ public class LevelTests : GameTest
 		Do("wait 2", "click Btn_Pause");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Shown("Panel_Pause"));
-		Vector3[] standing = Living().Select(z => z.transform.position).ToArray();
+		Vector3[] standing = Standing();
 		Assert.DoesNotContain("ad:", Do("wait 3"));
-		Assert.Equal(standing, Living().Select(z => z.transform.position).ToArray());
+		Assert.Equal(standing, Standing());
 
 		Do("click Btn_PauseResume");
 		Assert.False(Shown("Panel_Pause"));

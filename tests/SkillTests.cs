@@ -1,14 +1,8 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class SkillTests : GameTest
 {
-	private static Vector3[] Standing()
-	{
-		return Living().Select(z => z.transform.position).ToArray();
-	}
-
 	[Fact]
 	public void FreezeStopsZombiesAndSpawningForItsUpgradedDuration()
 	{
