@@ -10,10 +10,14 @@ public static class Host
 {
 	private static bool quit;
 
+	static Host()
+	{
+		Application.quitting += () => quit = true;
+	}
+
 	public static void Start(string prefsFile)
 	{
 		quit = false;
-		Application.quitting += () => quit = true;
 		Player.buildScene = Scenes.Build;
 		Player.Start(prefsFile, "MainMenu_Scene");
 		Player.Frame();
