@@ -5,11 +5,11 @@ using GoogleMobileAds.Api;
 
 public class AdsController_Script : MonoBehaviour
 {
-	private InterstitialAd insterstitial;
+	private InterstitialAd interstitial;
 
 	public static AdsController_Script instance;
 
-	private string insterstitialId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
+	private string interstitialId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
 
 	private string playerPrefsHasSound = "prefsHasSound";
 
@@ -45,9 +45,9 @@ public class AdsController_Script : MonoBehaviour
 
 	private void CreateAndLoadInterstitial()
 	{
-		insterstitial = new InterstitialAd(insterstitialId);
+		interstitial = new InterstitialAd(interstitialId);
 		AdRequest request = new AdRequest.Builder().Build();
-		insterstitial.LoadAd(request);
+		interstitial.LoadAd(request);
 	}
 
 	public void ShowInterstitialAdTrigger()
@@ -60,20 +60,20 @@ public class AdsController_Script : MonoBehaviour
 		// Short delay before showing, so the call can come from a button or scene change without
 		// showing at once.
 		yield return new WaitForSeconds(0.5f);
-		if(insterstitial.IsLoaded())
+		if(interstitial.IsLoaded())
 		{
-			insterstitial.Show();
+			interstitial.Show();
 		}
 		else
 		{
 			// A fresh load is not ready immediately, so the check below usually fails and the ad
 			// shows on a later call instead.
 			AdRequest request = new AdRequest.Builder().Build();
-			insterstitial.LoadAd(request);
+			interstitial.LoadAd(request);
 
-			if(insterstitial.IsLoaded())
+			if(interstitial.IsLoaded())
 			{
-				insterstitial.Show();
+				interstitial.Show();
 			}
 		}
 	}
@@ -97,16 +97,16 @@ public class AdsController_Script : MonoBehaviour
 		ShopController_Script.instance.ShowNotification( "You have earned 100 brains!" );
 	}
 
-	private void FailedToLoadVideoAds(ChartboostSDK.CBLocation arg1, ChartboostSDK.CBImpressionError arg2)
+	private void FailedToLoadVideoAds(ChartboostSDK.CBLocation location, ChartboostSDK.CBImpressionError error)
 	{
 		ShopController_Script.instance.HideLoadingPanel();
 
 		CheckMusicOnOff();
 
 		// Turns the error enum into its name so network failures get their own message.
-		string strTemp = arg2 + string.Empty;
+		string errorName = error + string.Empty;
 
-		if(strTemp == "InternetUnavailable" || strTemp == "NetworkFailure")
+		if(errorName == "InternetUnavailable" || errorName == "NetworkFailure")
 		{
 			ShopController_Script.instance.ShowNotification( "Please check your internet connection." );
 		}
@@ -118,10 +118,10 @@ public class AdsController_Script : MonoBehaviour
 
 	private void CheckMusicOnOff()
 	{
-		string strTemp = PlayerPrefs.GetString (playerPrefsHasSound);
+		string hasSound = PlayerPrefs.GetString (playerPrefsHasSound);
 
 		// A missing preference counts as sound on, so new players hear audio.
-		if(strTemp == string.Empty || strTemp == "Y")
+		if(hasSound == string.Empty || hasSound == "Y")
 		{
 			AudioListener.volume = 1;
 		}
