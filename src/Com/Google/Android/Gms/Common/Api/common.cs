@@ -14,6 +14,6 @@ namespace Com.Google.Android.Gms.Common.Api {
     /// Callback called with a result of type R once a Play Services call finishes.
     /// </summary>
     public interface ResultCallback<R> where R : Result { 
-        void onResult(R arg_Result_1);
+        void onResult(R result);
     }
 }
