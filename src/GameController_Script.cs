@@ -730,16 +730,16 @@ public class GameController_Script: MonoBehaviour
 	private List<GameObject> GetAllActiveHumans()
 	{
 		
-		GameObject[] taggedPlayerObject;
+		GameObject[] taggedObjects;
 		List<GameObject> availableObjects = new List<GameObject>();
 		
-		taggedPlayerObject	= GameObject.FindGameObjectsWithTag("Human");
+		taggedObjects	= GameObject.FindGameObjectsWithTag("Human");
 		
-		for (int itr = 0; itr < taggedPlayerObject.Length; itr++)
+		for (int itr = 0; itr < taggedObjects.Length; itr++)
 		{
-			if (taggedPlayerObject[itr].activeInHierarchy)
+			if (taggedObjects[itr].activeInHierarchy)
 			{
-				availableObjects.Add(taggedPlayerObject[itr]);
+				availableObjects.Add(taggedObjects[itr]);
 			}
 		}
 
@@ -748,16 +748,16 @@ public class GameController_Script: MonoBehaviour
 
 	private List<GameObject> GetAllActiveZombies()
 	{
-		GameObject[] taggedPlayerObject;
+		GameObject[] taggedObjects;
 		List<GameObject> availableObjects = new List<GameObject>();
 		
-		taggedPlayerObject	= GameObject.FindGameObjectsWithTag("Zombie");
+		taggedObjects	= GameObject.FindGameObjectsWithTag("Zombie");
 		
-		for (int itr = 0; itr < taggedPlayerObject.Length; itr++)
+		for (int itr = 0; itr < taggedObjects.Length; itr++)
 		{
-			if (taggedPlayerObject[itr].activeInHierarchy)
+			if (taggedObjects[itr].activeInHierarchy)
 			{
-				availableObjects.Add(taggedPlayerObject[itr]);
+				availableObjects.Add(taggedObjects[itr]);
 			}
 		}
 		
@@ -766,16 +766,16 @@ public class GameController_Script: MonoBehaviour
 
 	private List<GameObject> GetAllActiveZombiesBoss()
 	{
-		GameObject[] taggedPlayerObject;
+		GameObject[] taggedObjects;
 		List<GameObject> availableObjects = new List<GameObject>();
 		
-		taggedPlayerObject	= GameObject.FindGameObjectsWithTag("Zombie_Boss");
+		taggedObjects	= GameObject.FindGameObjectsWithTag("Zombie_Boss");
 		
-		for (int itr = 0; itr < taggedPlayerObject.Length; itr++)
+		for (int itr = 0; itr < taggedObjects.Length; itr++)
 		{
-			if (taggedPlayerObject[itr].activeInHierarchy)
+			if (taggedObjects[itr].activeInHierarchy)
 			{
-				availableObjects.Add(taggedPlayerObject[itr]);
+				availableObjects.Add(taggedObjects[itr]);
 			}
 		}
 		
