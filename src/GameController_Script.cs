@@ -510,12 +510,12 @@ public class GameController_Script: MonoBehaviour
 		List<GameObject> zombiesBoss	=	GetAllActiveZombiesBoss();
 		for (int ctr = 0; ctr < zombies.Count; ctr++)
 		{
-			Zombie_Script zombieScript = zombies[ctr].gameObject.GetComponent<Zombie_Script>();
+			Zombie_Script zombieScript = zombies[ctr].GetComponent<Zombie_Script>();
 			zombieScript.FreezeEffect();
 		}
 		for (int ctr = 0; ctr < zombiesBoss.Count; ctr++)
 		{
-			ZombieBoss_Script zombieBossScript = zombiesBoss[ctr].gameObject.GetComponent<ZombieBoss_Script>();
+			ZombieBoss_Script zombieBossScript = zombiesBoss[ctr].GetComponent<ZombieBoss_Script>();
 			zombieBossScript.FreezeEffect();
 		}
 		btn_freezeSkill.enabled = false;
@@ -524,12 +524,12 @@ public class GameController_Script: MonoBehaviour
 		yield return new WaitForSeconds(freezeSkillDuration);
 		for (int ctr = 0; ctr < zombies.Count; ctr++)
 		{
-			Zombie_Script zombieScript = zombies[ctr].gameObject.GetComponent<Zombie_Script>();
+			Zombie_Script zombieScript = zombies[ctr].GetComponent<Zombie_Script>();
 			zombieScript.RemoveFreezeEffect();
 		}
 		for (int ctr = 0; ctr < zombiesBoss.Count; ctr++)
 		{
-			ZombieBoss_Script zombieBossScript = zombiesBoss[ctr].gameObject.GetComponent<ZombieBoss_Script>();
+			ZombieBoss_Script zombieBossScript = zombiesBoss[ctr].GetComponent<ZombieBoss_Script>();
 			zombieBossScript.RemoveFreezeEffect();
 		}
 		btn_freezeSkill.enabled = true;
@@ -545,7 +545,7 @@ public class GameController_Script: MonoBehaviour
 		List<GameObject> humans	=	GetAllActiveHumans();
 		for (int ctr = 0; ctr < humans.Count; ctr++)
 		{
-			Human_Script human_Script = humans[ctr].gameObject.GetComponent<Human_Script>();
+			Human_Script human_Script = humans[ctr].GetComponent<Human_Script>();
 			human_Script.SetSpeedToZero();
 		}
 	}
@@ -556,12 +556,12 @@ public class GameController_Script: MonoBehaviour
 		List<GameObject> zombiesBoss	=	GetAllActiveZombiesBoss();
 		for (int ctr = 0; ctr < zombies.Count; ctr++)
 		{
-			Zombie_Script zombieScript = zombies[ctr].gameObject.GetComponent<Zombie_Script>();
+			Zombie_Script zombieScript = zombies[ctr].GetComponent<Zombie_Script>();
 			zombieScript.SetSpeedToZero();
 		}
 		for (int ctr = 0; ctr < zombiesBoss.Count; ctr++)
 		{
-			ZombieBoss_Script zombieBossScript = zombiesBoss[ctr].gameObject.GetComponent<ZombieBoss_Script>();
+			ZombieBoss_Script zombieBossScript = zombiesBoss[ctr].GetComponent<ZombieBoss_Script>();
 			zombieBossScript.SetSpeedToZero();
 		}
 	}
@@ -572,12 +572,12 @@ public class GameController_Script: MonoBehaviour
 		List<GameObject> zombiesBoss	=	GetAllActiveZombiesBoss();
 		for (int ctr = 0; ctr < zombies.Count; ctr++)
 		{
-			Zombie_Script zombieScript = zombies[ctr].gameObject.GetComponent<Zombie_Script>();
+			Zombie_Script zombieScript = zombies[ctr].GetComponent<Zombie_Script>();
 			zombieScript.Hit(bombSkillDmg, "bomb");
 		}
 		for (int ctr = 0; ctr < zombiesBoss.Count; ctr++)
 		{
-			ZombieBoss_Script zombieBossScript = zombiesBoss[ctr].gameObject.GetComponent<ZombieBoss_Script>();
+			ZombieBoss_Script zombieBossScript = zombiesBoss[ctr].GetComponent<ZombieBoss_Script>();
 			zombieBossScript.Hit(bombSkillDmg, "bomb");
 		}
 
