@@ -120,9 +120,7 @@ public class AudioController_Script : MonoBehaviour
 
 	public void StopAllSounds()
 	{
-		int nLength = audioSourceArr.Length;
-
-		for(int i = 0; i < nLength; i++)
+		for(int i = 0; i < audioSourceArr.Length; i++)
 		{
 			audioSourceArr[i].Stop();
 		}
