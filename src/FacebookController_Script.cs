@@ -69,7 +69,7 @@ public class FacebookController_Script : MonoBehaviour
 	{
 		if(FB.IsLoggedIn )
 		{
-			Facebook.Unity.FB.Mobile.AppInvite(
+			FB.Mobile.AppInvite(
 				new System.Uri("https://fb.me/YOUR_APP_LINK_ID"),
 				new System.Uri("https://lh3.googleusercontent.com/YOUR_PREVIEW_IMAGE_ID"),
 				null);
